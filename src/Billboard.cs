@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Billboard : MonoBehaviour {
+
+	public Renderer board;
+
+	public Billboard()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// Assigned every frame, so the board always shows the current IndieEffects.renderTexture.
+		board.material.mainTexture = IndieEffects.renderTexture as Texture;
+	}
+
+	public virtual void Main()
+	{
+	}
+
+}
