@@ -1,0 +1,68 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's scene is static: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Builds scenes in code as the game joins them, and plays the player's part.</summary>
+public abstract class Scene
+{
+    protected Scene() => Engine.Clear();
+
+    protected static GameObject Make(string name, string tag = "Untagged", Vector3 at = default, GameObject parent = null)
+    {
+        var made = new GameObject(name) { tag = tag };
+        made.transform.position = at;
+        if (parent != null) made.transform.parent = parent.transform;
+        return made;
+    }
+
+    protected static BoxCollider Box(GameObject on, float size = 1, bool trigger = false)
+    {
+        var box = on.AddComponent<BoxCollider>();
+        box.size = Vector3.one * size;
+        box.isTrigger = trigger;
+        return box;
+    }
+
+    protected static T Sound<T>(string name) where T : Component => Make(name).AddComponent<T>();
+
+    /// <summary>ThePlayer (tag Player, with a box around it) and FPSCamera inside it with MainPlayer.</summary>
+    protected static MainPlayer Player(Vector3 at = default)
+    {
+        var body = Make("ThePlayer", "Player", at);
+        Box(body, 2);
+        Make("EatSound", at: at, parent: body);
+        var player = Make("FPSCamera", at: at, parent: body).AddComponent<MainPlayer>();
+        player.ErrorSound = Sound<AudioSource>("ErrorSound");
+        player.OpenInvSound = Sound<AudioSource>("OpenInvSound");
+        player.CraftingSound = Sound<AudioSource>("CraftingSound");
+        player.DrinkSound = Sound<AudioSource>("DrinkSound");
+        player.ControllPads = Make("ControllPads");
+        return player;
+    }
+
+    protected static bool Shows(string text) => Engine.Drawn.Any(c => c.Text == text);
+
+    /// <summary>Clicks the middle of the button drawn with that text, then runs a frame.</summary>
+    protected static void Press(string text)
+    {
+        var button = Engine.Drawn.First(c => c.Kind == "Button" && c.Text == text).Rect;
+        Engine.Click(button.x + button.width / 2, button.y + button.height / 2);
+        Engine.Frame();
+    }
+
+    /// <summary>Moves the mover into the target for a frame and out again, as a swing does.</summary>
+    protected static void Hit(GameObject mover, GameObject target, int times = 1)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            var away = mover.transform.position;
+            mover.transform.position = target.transform.position;
+            Engine.Frame();
+            mover.transform.position = away;
+            Engine.Frame();
+        }
+    }
+}
