@@ -702,10 +702,10 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             // The label rows read the StorageBox component on thisBox on every GUI pass, so the
             // counts are always current.
             UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 0, UnityEngine.Screen.width / 4, 40), "Cans:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).EnergyDrinks + "x");
-            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 50, UnityEngine.Screen.width / 4, 40), "Empty cans:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).EmptyCans + "x");
-            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 100, UnityEngine.Screen.width / 4, 40), "Fuelcans:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).FuelCans + "x");
-            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 150, UnityEngine.Screen.width / 4, 40), "Raw fish:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).Fishes + "x");
-            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 200, UnityEngine.Screen.width / 4, 40), "Cooked fish:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).CFishes + "x");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 150, UnityEngine.Screen.width / 4, 40), "Empty cans:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).EmptyCans + "x");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 200, UnityEngine.Screen.width / 4, 40), "Fuelcans:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).FuelCans + "x");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 50, UnityEngine.Screen.width / 4, 40), "Raw fish:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).Fishes + "x");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 100, UnityEngine.Screen.width / 4, 40), "Cooked fish:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).CFishes + "x");
             UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 250, UnityEngine.Screen.width / 4, 40), "E-Modules:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).ElectronicModules + "x");
             UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 300, UnityEngine.Screen.width / 4, 40), "Apples:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).Apples + "x");
             UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 9.14f, 350, UnityEngine.Screen.width / 4, 40), "Raw meat:  " + ((StorageBox)thisBox.gameObject.GetComponent(typeof(StorageBox))).RawMeat + "x");

@@ -55,7 +55,7 @@ namespace UnityEngine
 
         public static void Box(Rect position, string text) => Draw("Box", text, position);
         public static void Label(Rect position, string text) => Draw("Label", text, position);
-        public static void DrawTexture(Rect position, Texture image) => Draw("Texture", image?.name, position);
+        public static void DrawTexture(Rect position, Texture image) => Draw("Texture", image?.name ?? string.Empty, position);
 
         /// <summary>Controls up to EndScrollView are placed relative to the view, less the scroll.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)

@@ -43,6 +43,26 @@ public abstract class Scene
         return player;
     }
 
+    /// <summary>The drone "Ray" with its lights, landing and look-at points, flashes and sounds.</summary>
+    protected static RayMain Drone(Vector3 at, Vector3 landing)
+    {
+        var ray = Make("Ray", at: at);
+        ray.AddComponent<Rigidbody>();
+        var drone = ray.AddComponent<RayMain>();
+        drone.Blinklight1 = Sound<Light>("Blinklight1");
+        drone.Blinklight2 = Sound<Light>("Blinklight2");
+        drone.Blinklight3 = Sound<Light>("Blinklight3");
+        drone.Blinklight4 = Sound<Light>("Blinklight4");
+        drone.PlayerRayLanding = Make("PlayerRayLanding", at: landing).transform;
+        drone.PlayerRayLookAt = Make("PlayerRayLookAt", at: landing + Vector3.up).transform;
+        drone.MuzzleFlash1 = Sound<ParticleEmitter>("MuzzleFlash1");
+        drone.MuzzleFlash2 = Sound<ParticleEmitter>("MuzzleFlash2");
+        drone.MuzzleFlash1S = Sound<AudioSource>("MuzzleFlash1S");
+        drone.MuzzleFlash2S = Sound<AudioSource>("MuzzleFlash2S");
+        drone.nothing = Make("nothing");
+        return drone;
+    }
+
     protected static bool Shows(string text) => Engine.Drawn.Any(c => c.Text == text);
 
     /// <summary>Clicks the middle of the button drawn with that text, then runs a frame.</summary>
