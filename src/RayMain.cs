@@ -187,6 +187,27 @@ public class RayMain : MonoBehaviour
         }
     }
     
+    /// <summary>
+    /// While the drone is near, its menu can be opened; there it is told to follow or to stay.
+    /// </summary>
+    public virtual void  OnGUI()
+    {
+        var quit = true;
+        if (DroneNearby == quit && RayMenuOpen == false)  {
+            if (GUI.Button(new Rect(Screen.width - 160, 10, 150, 75), "Drone"))  {
+                RayMenuOpen = true;
+            }
+        }
+        if (RayMenuOpen == quit)  {
+            if (GUI.Button(new Rect(Screen.width - 160, 95, 150, 75), Stay ? "Follow" : "Stay"))  {
+                Stay = !Stay;
+            }
+            if (GUI.Button(new Rect(Screen.width - 160, 180, 150, 75), "Close"))  {
+                RayMenuOpen = false;
+            }
+        }
+    }
+    
     public virtual IEnumerator Blinklights()
     {
         while (I == 1){

@@ -52,13 +52,11 @@ public class SentryShoot : MonoBehaviour {
 					}
 				}
 			}
-			
-			// This sits inside the LookAt check, so it never runs; the sound and Warning stay set
-			// after the player leaves.
-			if ( !LookAt ) {
-				ShootSound.Stop();
-				Warning = false;
-			}
+		}
+		
+		if ( !LookAt ) {
+			ShootSound.Stop();
+			Warning = false;
 		}
 	}
 	

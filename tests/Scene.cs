@@ -63,6 +63,14 @@ public abstract class Scene
         return drone;
     }
 
+    /// <summary>Moves the player's body with everything on it (the stand-in does not carry children along).</summary>
+    protected static void Walk(Vector3 to)
+    {
+        var body = GameObject.Find("ThePlayer").transform;
+        for (int i = 0; i < body.GetChildCount(); i++) body.GetChild(i).position = to;
+        body.position = to;
+    }
+
     protected static bool Shows(string text) => Engine.Drawn.Any(c => c.Text == text);
 
     /// <summary>Clicks the middle of the button drawn with that text, then runs a frame.</summary>

@@ -1,0 +1,27 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 38: MainPlayer's timed messages and its weapons.</summary>
+public class MainPlayerTests : Scene
+{
+    [Fact]
+    public void MessagesShowForTwoSecondsAndOnlyTheNamedWeaponShows()
+    {
+        var player = Player();
+        var weapons = new[] { Make("Axe"), Make("DesertEagle"), Make("EBR") };
+        player.Weapons = weapons;
+        Engine.Frame();
+        player.WeaponActive = 2;
+        player.StartCoroutine(player.ChangeWeapon());
+        Assert.Equal(new[] { false, true, false }, weapons.Select(w => w.active));
+
+        player.StartCoroutine(player.ErrorCarry());
+        player.CantPlace();
+        Engine.Run(1.9f);
+        Assert.True(Shows("You can't carry more") && Shows("Can't place it here"));
+        Assert.DoesNotContain(Engine.Drawn, c => c.Kind == "Button");
+        Engine.Run(0.2f);
+        Assert.Empty(Engine.Drawn);
+    }
+}
