@@ -196,10 +196,12 @@ public class SentryTests : Scene
         drone.transform.position = new Vector3(0, 5, 20);
         Engine.Run(0.1f);
         Assert.True(drone.engage);
-        Assert.True(sentry.Health < 1000 && sentry.Health % 5 == 0);
         Assert.True(drone.MuzzleFlash1.emitted > 0 && drone.MuzzleFlash2S.isPlaying);
-
         int health = sentry.Health;
+        Engine.Frame();
+        Assert.Equal(health - drone.Damage, sentry.Health);
+
+        health = sentry.Health;
         sentry.transform.position = new Vector3(0, 0, 60);
         Engine.Run(0.1f);
         Assert.True(drone.transform.position.z > 20.5f);
