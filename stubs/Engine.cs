@@ -112,7 +112,7 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<BoxCollider> LiveBoxes() =>
+        internal static List<BoxCollider> LiveBoxes() =>
             components.OfType<BoxCollider>().Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList();
 
         internal static Object Copy(Object original, Vector3 position, Quaternion rotation)
@@ -183,7 +183,7 @@ namespace UnityEngine
         /// <summary>Boxes that begin to overlap send OnTriggerEnter or OnCollisionEnter; a trigger overlap that ends sends OnTriggerExit.</summary>
         private static void FindContacts()
         {
-            var boxes = LiveBoxes().ToList();
+            var boxes = LiveBoxes();
             var current = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
