@@ -65,6 +65,12 @@ namespace UnityEngine
             return v + t * q.w + Vector3.Cross(u, t);
         }
 
+        public static Quaternion Inverse(Quaternion q)
+        {
+            float norm = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+            return new Quaternion(-q.x / norm, -q.y / norm, -q.z / norm, q.w / norm);
+        }
+
         /// <summary>Rotates z degrees about z, then x about x, then y about y, as Unity does.</summary>
         public static Quaternion Euler(float x, float y, float z) => Axis(1, y) * Axis(0, x) * Axis(2, z);
 

@@ -117,13 +117,26 @@ namespace UnityEngine
         public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
     }
 
-    /// <summary>Keeps world values only: moving a parent does not move its children.</summary>
+    /// <summary>Keeps world values; moving or turning a transform carries its children with it.</summary>
     public class Transform : Component
     {
-        public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+        private Vector3 worldPosition;
+        private Quaternion worldRotation = Quaternion.identity;
         internal readonly List<Transform> children = new List<Transform>();
         private Transform parentTransform;
+
+        public Vector3 position { get => worldPosition; set => Place(value, worldRotation); }
+        public Quaternion rotation { get => worldRotation; set => Place(worldPosition, value); }
+
+        /// <summary>Each descendant keeps its place and turn relative to this transform.</summary>
+        private void Place(Vector3 newPosition, Quaternion newRotation)
+        {
+            Quaternion turn = newRotation * Quaternion.Inverse(worldRotation);
+            foreach (var child in children)
+                child.Place(newPosition + turn * (child.worldPosition - worldPosition), turn * child.worldRotation);
+            worldPosition = newPosition;
+            worldRotation = newRotation;
+        }
 
         public Transform parent
         {

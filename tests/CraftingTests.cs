@@ -77,7 +77,7 @@ public class CraftingTests : Scene
         var body = GameObject.Find("ThePlayer");
         var quad = Make("Quad", "Quad", new Vector3(0, 0, 3));
         Box(quad);
-        var seat = Make("PutItThere", at: new Vector3(2, 0, 3));
+        var seat = Make("PutItThere", at: new Vector3(2, 0, 3), parent: quad);
         var quadCam = Make("QuadCam");
         var drive = quadCam.AddComponent<QuadMovement>();
         drive.Wheel1 = quadCam.AddComponent<WheelCollider>();
@@ -114,6 +114,7 @@ public class CraftingTests : Scene
         Engine.Hold(Screen.width - 155, Screen.height - 90);
         Engine.Frame();
         Assert.True(quad.transform.forward.x > 0.01f);
+        Assert.True(Near(quad.transform.forward, body.transform.forward) && seat.transform.position.z < 3);
         Engine.Hold(Screen.width - 325, Screen.height - 90);
         Engine.Frame();
         Assert.True(Mathf.Abs(quad.transform.forward.x) < 0.001f);

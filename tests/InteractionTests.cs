@@ -24,7 +24,7 @@ public class InteractionTests : Scene
     /// <summary>An object with that tag 3 units ahead of the camera, seen for a frame.</summary>
     static GameObject Ahead(string tag)
     {
-        var thing = Make(tag, tag, new Vector3(0, 0, 3));
+        var thing = Make(tag, tag, GameObject.Find("FPSCamera").transform.position + new Vector3(0, 0, 3));
         Box(thing);
         Engine.Frame();
         return thing;
@@ -176,6 +176,7 @@ public class InteractionTests : Scene
         Assert.True(door.animation.IsPlaying("DoorStartArea"));
         Engine.Run(0.8f);
         Assert.Equal(take.StartAreaOutput.position, take.MainPlayerGO.transform.position);
+        Assert.Equal(take.StartAreaOutput.position, player.transform.position);
         Assert.NotEqual(take.StartAreaOutput.position, drone.transform.position);
         Assert.True(take.DoorSound.isPlaying);
 

@@ -63,13 +63,10 @@ public abstract class Scene
         return drone;
     }
 
-    /// <summary>Moves the player's body with everything on it (the stand-in does not carry children along).</summary>
-    protected static void Walk(Vector3 to)
-    {
-        var body = GameObject.Find("ThePlayer").transform;
-        for (int i = 0; i < body.GetChildCount(); i++) body.GetChild(i).position = to;
-        body.position = to;
-    }
+    /// <summary>Moves the player's body; everything on it comes along.</summary>
+    protected static void Walk(Vector3 to) => GameObject.Find("ThePlayer").transform.position = to;
+
+    protected static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.001f;
 
     protected static bool Shows(string text) => Engine.Drawn.Any(c => c.Text == text);
 

@@ -111,6 +111,7 @@ public class SentryTests : Scene
         Walk(new Vector3(0, 0, 27));
         Engine.Run(1);
         Assert.True(sentry.transform.position.z < 36);
+        Assert.Equal(sentry.transform.position, sentry.TurretShooter.transform.position);
         Assert.True(drone.engage);
         Assert.Same(sentry.gameObject, drone.thisSentry);
 
@@ -126,6 +127,7 @@ public class SentryTests : Scene
         Engine.Frame();
         Assert.Equal(1000, spawned.GetComponent<SentryMove>().Health);
         Assert.Same(spawned, spawned.GetComponent<SentryMove>().Turret.transform.parent.gameObject);
+        Assert.Equal(new Vector3(100, 0, 100), spawned.GetComponent<SentryMove>().TurretShooter.transform.position);
         Engine.Run(49.5f, 0.5f);
         Assert.NotNull(GameObject.Find("Sentry"));
         Engine.Run(0.5f, 0.5f);

@@ -13,8 +13,6 @@ public class WorldTests : Scene
         body = GameObject.Find("ThePlayer");
     }
 
-    static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.001f;
-
     [Fact]
     public void DayAndNightDriveTheSkyTheSunAndTheFogUnlessInRadiation()
     {
@@ -76,21 +74,26 @@ public class WorldTests : Scene
     [Fact]
     public void UnderwaterFogAndTheLiftBelowGround()
     {
-        var cam = Make("Cam", at: new Vector3(0, 20, 0));
-        cam.AddComponent<UnderwaterEffekt>().WaterLevel = 10;
+        player.gameObject.AddComponent<UnderwaterEffekt>().WaterLevel = 10;
         body.AddComponent<PlayerReset>();
+        Walk(new Vector3(0, 20, 0));
         Engine.Frame();
-        cam.transform.position = new Vector3(0, 5, 0);
+        Walk(new Vector3(0, 5, 0));
         Engine.Frame();
         Assert.Equal(new Color(0.22f, 0.65f, 0.77f, 0.5f), RenderSettings.fogColor);
         Assert.Equal(0.03f, RenderSettings.fogDensity);
-        cam.transform.position = new Vector3(0, 20, 0);
+        Walk(new Vector3(0, 20, 0));
         Engine.Frame();
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.5f), RenderSettings.fogColor);
 
-        body.transform.position = new Vector3(3, -1, 4);
+        Walk(new Vector3(3, 5, 4));
+        Engine.Frame();
+        Walk(new Vector3(3, -1, 4));
         Engine.Frame();
         Assert.Equal(new Vector3(3, 80, 4), body.transform.position);
+        Assert.Equal(new Vector3(3, 80, 4), player.transform.position);
+        Engine.Frame();
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.5f), RenderSettings.fogColor);
     }
 
     [Fact]
