@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The player's own state on the FPSCamera object: what it carries and how it fares. The other
 /// scripts read and change these counts, and start the messages below, which OnGUI shows for two
-/// seconds each.
+/// seconds of game time from their last start, whatever becomes of the script that started them.
 /// </summary>
 [System.Serializable]
 public class MainPlayer : MonoBehaviour {
@@ -64,15 +64,18 @@ public class MainPlayer : MonoBehaviour {
 
 	public GUISkin ThisSkin;
 
-	private List<string> Messages = new List<string>();
+	// Each message with the time at which it goes.
+	private Dictionary<string, float> Messages = new Dictionary<string, float>();
 
 	public virtual void OnGUI () {
 		GUI.skin = ThisSkin;
 		int I = 0;
 		// Boxes, not buttons, so a message never takes the player's clicks.
-		foreach (string Message in new HashSet<string>(Messages)) {
-			GUI.Box(new Rect(Screen.width / 2 - 250, 100 + I * 60, 500, 50), Message);
-			I++;
+		foreach (KeyValuePair<string, float> Message in Messages) {
+			if (Message.Value > Time.time) {
+				GUI.Box(new Rect(Screen.width / 2 - 250, 100 + I * 60, 500, 50), Message.Key);
+				I++;
+			}
 		}
 	}
 
@@ -122,9 +125,9 @@ public class MainPlayer : MonoBehaviour {
 		Instantiate(Sentry, currentPoint.transform.position, currentPoint.transform.rotation);
 	}
 
+	// Runs at once when started, so the message goes on time even if its starter does not last.
 	private IEnumerator ShowMessage (string Message) {
-		Messages.Add(Message);
-		yield return new WaitForSeconds(2);
-		Messages.Remove(Message);
+		Messages[Message] = Time.time + 2;
+		yield break;
 	}
 }
