@@ -24,10 +24,10 @@ rotation = Quaternion.LookRotation(lookPos);
 	{
 	bool mytrue = true;
 	
-	// Only x and y of the quaternion are zeroed; z and w keep their values, so the result is not
-	// renormalised before it is used in Slerp.
+	// Zeroing x and z keeps only the turn about the vertical axis; the result is not renormalised
+	// before it is used in Slerp.
 	rotation.x = 0;
-	rotation.y = 0;
+	rotation.z = 0;
 	if (DeerCanIdle == mytrue){
 	// A new coroutine starts every frame while DeerCanIdle is true, so many DeerIdle instances run
 	// at once, each on its own wait timers.

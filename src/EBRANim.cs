@@ -26,7 +26,7 @@ public class EBRANim : MonoBehaviour
 		
 		bool mytrue = true;
 		
-		// movement is not used outside this method; only the idle clip on HeadBoober is driven
+		// movement is not used outside this method; only the clips on HeadBoober are driven
 		// here.
 		Vector3 movement = thisTransform.TransformDirection(new Vector3(moveTouchPad.position.x, 0, moveTouchPad.position.y));
 		Vector2 absJoyPos = new Vector2(Mathf.Abs(moveTouchPad.position.x), Mathf.Abs(moveTouchPad.position.y));
@@ -37,10 +37,9 @@ public class EBRANim : MonoBehaviour
 			if (moveTouchPad.position.y > 0)
 			{
 			HeadBoober.animation.Stop ("EBRIdle");
-				// Both walking branches only stop the idle clip; the empty blocks leave nothing to
-				// play while moving.
 				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle == mytrue)
 				{
+				HeadBoober.animation.Play("EBRMovement");
 				}
 			}
 	
@@ -49,6 +48,7 @@ public class EBRANim : MonoBehaviour
 			HeadBoober.animation.Stop ("EBRIdle");
 			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle == mytrue)
 				{	
+				HeadBoober.animation.Play("EBRMovement");
 				}
 			}
 		}

@@ -55,8 +55,7 @@ public class HolzhaufenBehavior : MonoBehaviour
 	Sparks.transform.position = Holzlog_4.transform.position;
 	}
 	
-	// While the count stays at 5 this block runs every frame and starts a new ResetHolz each time,
-	// so several resets overlap.
+	// The count then moves past 5, so this block starts one ResetHolz per emptying.
 	if (Draufgehauen == 5)
 	{
 	Holzlog_5.active = false;
@@ -69,6 +68,7 @@ public class HolzhaufenBehavior : MonoBehaviour
 	HolzhaufenActivator.active = false;
 	HolzhaufenActivatorReturn.active = false;
 	StartCoroutine(ResetHolz());
+	Draufgehauen++;
 	}
 	
 	

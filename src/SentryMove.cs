@@ -187,11 +187,10 @@ public class SentryMove : MonoBehaviour {
 		((RayMain)RayDrone.GetComponent(typeof(RayMain))).thisSentry = ((RayMain)RayDrone.GetComponent(typeof(RayMain))).nothing;
 		
 		Destroy(Turret.gameObject);
-		// Health is reset and Destroyed briefly cleared so Update does not start SentryDestroy
-		// again, and then set again after one frame.
+		// Health is reset so Update does not start SentryDestroy again; Destroyed stays set, so the
+		// wreck never chases or hands itself to the drone.
 		Health = 1000;
 		((MainPlayer)FPSCam.GetComponent(typeof(MainPlayer))).RespawnSentry();
-		Destroyed = false;
 		yield return 0;
 		Destroyed = true;
 		// The wreck stays in the scene for 50 seconds before it is removed.

@@ -81,13 +81,12 @@ public class TreeBehavior : MonoBehaviour {
 //if axe hits, increase hit value it so you know Sorry if the comments are getting boring or too long
 	if (other.gameObject.tag == "Axe") {
 			
-			// Hits still count while CanHitTree is false, so ten hits on a fallen or hidden tree
-			// start FaellTree again.
-			Draufgehauen += 1;
 			Axe.audio.Play();
 			
 //and give player the wood, if it still can be hit (put here so you can't cheat
 			if (CanHitTree == yep) {
+				// Only hits on a standing tree count toward the fall.
+				Draufgehauen += 1;
 				((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood + 1);
 			}
 		}

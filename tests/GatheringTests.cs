@@ -45,6 +45,7 @@ public class GatheringTests : Scene
         Assert.Equal(new Vector3(14, 0, 0), body.force);
         Hit(axe, tree);
         Assert.Equal(10, player.Wood);
+        Assert.Equal(0, behavior.Draufgehauen);
 
         tree.transform.position = new Vector3(12, -1, 0);
         Engine.Run(14.5f, 0.5f);
@@ -126,6 +127,13 @@ public class GatheringTests : Scene
         Assert.True(returnChild.active);
         Hit(sphere, behavior.HolzhaufenActivator);
         Assert.False(activatorBox.enabled);
+
+        // Regrown, the pile empties again after five hits, and stays empty.
+        Hit(axe, pile, 5);
+        Engine.Run(5, 1);
+        Assert.Equal(10, player.Wood);
+        Assert.True(pileBox.isTrigger);
+        Assert.All(logs, log => Assert.False(log.active));
     }
 
     GameObject Piece(Type script, float x)

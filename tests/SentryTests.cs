@@ -119,12 +119,13 @@ public class SentryTests : Scene
         Engine.Frame();
         Assert.True(sentry.Flames1.emit && sentry.Flames2.emit && sentry.Smoke.emit);
         Assert.Equal("DestroyedSentry", sentry.tag);
-        Assert.False(drone.engage);
-        Assert.Same(drone.nothing, drone.thisSentry);
         Assert.Equal(5, sentry.transform.GetChildCount());
         var spawned = GameObject.Find("Sentry(Clone)");
         Assert.Equal(new Vector3(100, 0, 100), spawned.transform.position);
         Engine.Frame();
+        // The player is still in the wreck's range, and the drone stays freed.
+        Assert.False(drone.engage);
+        Assert.Same(drone.nothing, drone.thisSentry);
         Assert.Equal(1000, spawned.GetComponent<SentryMove>().Health);
         Assert.Same(spawned, spawned.GetComponent<SentryMove>().Turret.transform.parent.gameObject);
         Assert.Equal(new Vector3(100, 0, 100), spawned.GetComponent<SentryMove>().TurretShooter.transform.position);

@@ -130,7 +130,7 @@ public class WorldTests : Scene
         {
             pad.position = new Vector2(0.2f, forwardOrBack);
             Engine.Frame();
-            Assert.True(axe.IsPlaying("AxeMovement") && eagle.IsPlaying("DesertEagleMovement"));
+            Assert.True(axe.IsPlaying("AxeMovement") && eagle.IsPlaying("DesertEagleMovement") && ebr.IsPlaying("EBRMovement"));
             Assert.False(axe.IsPlaying("AxeIdle") || eagle.IsPlaying("DesertEagleIdle") || ebr.IsPlaying("EBRIdle"));
         }
         pad.position = new Vector2(1, 0.2f);
@@ -152,11 +152,12 @@ public class WorldTests : Scene
         var body = deer.AddComponent<Rigidbody>();
         var walk = deer.AddComponent<Animation>();
         var ai = deer.AddComponent<DeerAI>();
-        (ai.Waypoint1, ai.Waypoint2, ai.Waypoint3, ai.Waypoint4) = (Make("W1", at: new Vector3(0, 0, 100)).transform, Make("W2").transform, Make("W3").transform, Make("W4").transform);
+        (ai.Waypoint1, ai.Waypoint2, ai.Waypoint3, ai.Waypoint4) = (Make("W1", at: new Vector3(100, 0, 0)).transform, Make("W2").transform, Make("W3").transform, Make("W4").transform);
         ai.speed = 2;
         Engine.Run(1);
         Assert.True(walk.isPlaying);
-        Assert.True(deer.transform.position.z > 1.9f && deer.transform.position.x == 0);
+        Assert.True(deer.transform.position.x > 1.9f && deer.transform.position.z == 0);
+        Assert.True(deer.transform.forward.x > 0.5f);
         Engine.Run(4.1f);
         Assert.Equal(0, ai.speed);
         Assert.Equal(RigidbodyConstraints.FreezeAll, body.constraints);
