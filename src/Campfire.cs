@@ -40,7 +40,6 @@ public class Campfire : MonoBehaviour {
 		}
 		Vector3 fwd = this.transform.TransformDirection(Vector3.forward);
 		RaycastHit CampfireHit = default(RaycastHit);
-		// If the ray hits nothing, both flags keep their last values, so an open menu stays open.
 		if (Physics.Raycast(this.transform.position, fwd, out CampfireHit))
 		{
 			if (!(CampfireHit.distance > 7f) && CampfireHit.collider.gameObject.tag == "Campfire")
@@ -61,6 +60,12 @@ public class Campfire : MonoBehaviour {
 				canCookMeat = false;
 				CanCookMenu = false;
 			}
+		}
+		else
+		{
+			// So does looking where the ray hits nothing, as at the open sky.
+			canCookMeat = false;
+			CanCookMenu = false;
 		}
 	}
 

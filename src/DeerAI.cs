@@ -14,6 +14,7 @@ public class DeerAI : MonoBehaviour
 	public Vector3 lookPos;
 	public Quaternion rotation;
 	public bool DeerCanIdle = true;
+	private bool Walking;
 	public void Start ()
 	{
 lookPos = Waypoint1.position - transform.position;
@@ -24,29 +25,29 @@ rotation = Quaternion.LookRotation(lookPos);
 	{
 	bool mytrue = true;
 	
-	// Zeroing x and z keeps only the turn about the vertical axis; the result is not renormalised
-	// before it is used in Slerp.
-	rotation.x = 0;
-	rotation.z = 0;
+	// The heading of the current leg, flattened, gives a turn about the vertical axis alone.
+	lookPos.y = 0;
+	rotation = Quaternion.LookRotation(lookPos);
 	if (DeerCanIdle == mytrue){
-	// A new coroutine starts every frame while DeerCanIdle is true, so many DeerIdle instances run
-	// at once, each on its own wait timers.
-	StartCoroutine(DeerIdle());
+	// One DeerIdle runs at a time; the next starts once it ends.
+	if (!Walking) {
+		Walking = true;
+		StartCoroutine(DeerIdle());
+	}
 		if (!gameObject.animation.isPlaying)
 			gameObject.animation.Play();
 
+	// Each frame the deer turns toward its heading and walks toward the current waypoint.
+	transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2);
+	transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
 	}
     }
 	
 	public IEnumerator DeerIdle()
 	{	
-	// step is computed once on entry, so every MoveTowards below uses the speed and frame time of
-	// the frame the coroutine started in.
-	float step = speed * Time.deltaTime;
-	transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2);
-	// Each MoveTowards call moves at most one step; later waits do not continue the motion, which
-	// comes from the coroutines started on later frames.
-	transform.position = Vector3.MoveTowards(transform.position, Waypoint1.position, step);
+	// Update walks toward target at speed during each 5-second leg; speed 0 holds the deer.
+	lookPos = Waypoint1.position - transform.position;
+	target = Waypoint1;
 	yield return new WaitForSeconds(5);
 	speed = 0;
 	// Freezing position and rotation holds the rigidbody still for the 15-second pause; speed 0
@@ -56,10 +57,9 @@ rotation = Quaternion.LookRotation(lookPos);
 	speed = 1;
 	gameObject.rigidbody.constraints = RigidbodyConstraints.None;
 	
-	// lookPos is updated here but rotation is only rebuilt from it in Start, so the deer keeps
-	// turning toward the first heading.
+	// Update turns the deer toward each new heading.
 	lookPos = Waypoint2.position - transform.position;
-	transform.position = Vector3.MoveTowards(transform.position, Waypoint2.position, step);
+	target = Waypoint2;
 	yield return new WaitForSeconds(5);
 	speed = 0;
 	gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition;
@@ -68,7 +68,7 @@ rotation = Quaternion.LookRotation(lookPos);
 	gameObject.rigidbody.constraints = RigidbodyConstraints.None;
 	
 	lookPos = Waypoint3.position - transform.position;
-	transform.position = Vector3.MoveTowards(transform.position, Waypoint3.position, step);
+	target = Waypoint3;
 	yield return new WaitForSeconds(5);
 	speed = 0;
 	gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition;
@@ -77,12 +77,13 @@ rotation = Quaternion.LookRotation(lookPos);
 	
 	gameObject.rigidbody.constraints = RigidbodyConstraints.None;
 	lookPos = Waypoint4.position - transform.position;
-	transform.position = Vector3.MoveTowards(transform.position, Waypoint4.position, step);
+	target = Waypoint4;
 	yield return new WaitForSeconds(5);
 	speed = 0;
 	gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePosition;
 	yield return new WaitForSeconds(15);
 	speed = 1;
 	gameObject.rigidbody.constraints = RigidbodyConstraints.None;
+	Walking = false;
 	}
 }

@@ -12,7 +12,7 @@ public class MainPlayer : MonoBehaviour {
 
 	public int Wood;
 	public int Stone;
-	public int Health = 100;
+	public float Health = 100;
 	public int Energy;
 	public int Rads;
 	public int CarryWeight;

@@ -30,7 +30,7 @@ public class Quad : MonoBehaviour {
 		
 		Controlls = GameObject.Find("ControllPads");
 		
-		PutOut = GameObject.Find("PutItThere");
+		PutOut = GameObject.Find("PutOut");
 		
 		PlayerCam = GameObject.Find ("FPSCamera");
 		QuadCam = GameObject.Find ("QuadCam");
@@ -95,6 +95,10 @@ public class Quad : MonoBehaviour {
 				CanFuelQuad = false;
 			}
 			
+		} else {
+			// A ray that hits nothing, as at the open sky, is out of reach too.
+			CanEnterVehicle = false;
+			CanFuelQuad = false;
 		}
 		
 	}

@@ -44,7 +44,7 @@ public class SentryShoot : MonoBehaviour {
 			if( Physics.Raycast(RaySpawnPoint.transform.position, fwd, out  hit) ) {
 				Debug.DrawRay(RaySpawnPoint.transform.position, fwd, Color.red, 100);
 				if (hit.collider.gameObject.tag == "Player" ) {
-					((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Health = (int)(((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Health - Damage);
+					((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Health = ((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Health - Damage;
 					
 					MuzzleFlash.Emit();
 					if ( !ShootSound.isPlaying ) {

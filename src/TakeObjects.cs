@@ -106,7 +106,8 @@ public class TakeObjects : UnityEngine.MonoBehaviour
         // a reach of 7 units, and a hit at exactly 7.0 still counts.
         UnityEngine.Vector3 fwd = transform.TransformDirection(UnityEngine.Vector3.forward);
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
-        // All action flags are updated only inside this branch, when the ray hits a collider.
+        // The action flags are updated inside this branch, when the ray hits a collider; the else
+        // below clears them when it hits nothing.
         if (UnityEngine.Physics.Raycast(transform.position, fwd, out hit))
         {
             // This block must stay first among the pickups. Its else branch clears canHover on
@@ -126,16 +127,15 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).EnergyDrinks = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).EnergyDrinks + 1;
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight + 1;
-                        // Get is cleared only when the pickup succeeds. When the load is too
-                        // heavy, Get stays set and the weight error fires again on each frame the
-                        // player keeps aiming at the item.
                         Get = false;
                         canHover = false;
                     }
                     else
                     {
+                        // A refused pickup drops its request, so the error comes once per click.
                         StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorWeight());
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorSound.Play();
+                        Get = false;
                     }
                 }
             }
@@ -190,11 +190,20 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                     canHover = true;
                     if (Get == x)
                     {
-                        UnityEngine.Object.Destroy(hit.collider.gameObject);
-                        ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).RadAway = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).RadAway + 1;
-                        ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight + 1;
-                        Get = false;
-                        canHover = false;
+                        if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 19)
+                        {
+                            UnityEngine.Object.Destroy(hit.collider.gameObject);
+                            ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).RadAway = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).RadAway + 1;
+                            ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight + 1;
+                            Get = false;
+                            canHover = false;
+                        }
+                        else
+                        {
+                            StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorWeight());
+                            ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorSound.Play();
+                            Get = false;
+                        }
                     }
                 }
             }
@@ -248,6 +257,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                         {
                             StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorWeight());
                             ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorSound.Play();
+                            Get = false;
                         }
                     }
                 }
@@ -287,6 +297,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                         {
                             StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorWeight());
                             ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorSound.Play();
+                            Get = false;
                         }
                     }
                 }
@@ -375,31 +386,32 @@ public class TakeObjects : UnityEngine.MonoBehaviour
 
             // Salvage adds 2 to the load, so the limit here is 18 instead of 19. That keeps the 20
             // maximum: at 18 a salvage goes through to 20.
-            if (!(hit.distance > 7.0f))
+            if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "DestroyedSentry")
             {
-                if (hit.collider.gameObject.tag == "DestroyedSentry")
+                canSalvage = true;
+                if (Salvage == x)
                 {
-                    canSalvage = true;
-                    if (Salvage == x)
+                    // As with pickups, a refused salvage drops its request.
+                    if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 18)
                     {
-                        // As with pickups, Salvage stays set when the load is too heavy, so the
-                        // error repeats while the player keeps aiming at the sentry.
-                        if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 18)
-                        {
-                            UnityEngine.Object.Destroy(hit.collider.gameObject);
-                            ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ElectronicModules = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ElectronicModules + 2;
-                            ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight + 2;
-                            StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ShowSalvaged());
-                            Salvage = false;
-                            canSalvage = false;
-                        }
-                        else
-                        {
-                            StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorWeight());
-                            ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorSound.Play();
-                        }
+                        UnityEngine.Object.Destroy(hit.collider.gameObject);
+                        ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ElectronicModules = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ElectronicModules + 2;
+                        ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight + 2;
+                        StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ShowSalvaged());
+                        Salvage = false;
+                        canSalvage = false;
+                    }
+                    else
+                    {
+                        StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorWeight());
+                        ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorSound.Play();
+                        Salvage = false;
                     }
                 }
+            }
+            else
+            {
+                canSalvage = false;
             }
 
             // Barricading shares the Get request flag with the Take button. OnGUI's Barricade
@@ -453,19 +465,20 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 canOpen = false;
             }
 
-            if (!(hit.distance > 7.0f))
+            if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "DoorStartArea")
             {
-                if (hit.collider.gameObject.tag == "DoorStartArea")
+                canOpenDSA = true;
+                if (OpenDSA == x)
                 {
-                    canOpenDSA = true;
-                    if (OpenDSA == x)
-                    {
-                        hit.collider.gameObject.animation.Play("DoorStartArea");
-                        // OpenDSA and canOpenDSA are cleared only at the end of DoorStartAreaFCT,
-                        // after its 0.8 s wait. Until then the request stays raised.
-                        StartCoroutine_Auto(DoorStartAreaFCT());
-                    }
+                    // The request is cleared at once, so one click starts one DoorStartAreaFCT.
+                    OpenDSA = false;
+                    hit.collider.gameObject.animation.Play("DoorStartArea");
+                    StartCoroutine_Auto(DoorStartAreaFCT());
                 }
+            }
+            else
+            {
+                canOpenDSA = false;
             }
 
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "DoorToStartArea")
@@ -534,7 +547,12 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                     canStorage = true;
                     if (Store == x)
                     {
-                        OpenInvSound.Play();
+                        // The sound plays as the menu opens, not again while it stays open.
+                        if (!StorageMenu)
+                        {
+                            OpenInvSound.Play();
+                        }
+
                         StorageMenu = true;
                         canStorage = false;
                     }
@@ -667,6 +685,36 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             else
             {
                 canRadioOn = false;
+            }
+        }
+        else
+        {
+            // A ray that hits nothing, as at the open sky, offers nothing, as looking at anything
+            // else does.
+            canHover = false;
+            canFill = false;
+            canDrink = false;
+            canActivate = false;
+            canRead = false;
+            canSalvage = false;
+            canBarricade = false;
+            canOpen = false;
+            canOpenDSA = false;
+            canOpenDTSA = false;
+            canOpenR = false;
+            canCloseR = false;
+            canOpenDoor = false;
+            canCloseDoor = false;
+            canOpenDoorShelter = false;
+            canCloseDoorShelter = false;
+            canRadioOff = false;
+            canRadioOn = false;
+            if (CanShowStorageMenu == x)
+            {
+                thisBox = thisBox2;
+                StorageMenu = false;
+                canStorage = false;
+                Store = false;
             }
         }
     }

@@ -77,6 +77,11 @@ public class Workbench : MonoBehaviour {
 				CanCraftMenu = false;
 			}
 		}
+		else{
+			// So does looking where the ray hits nothing, as at the open sky.
+			canCraftWorkbench = false;
+			CanCraftMenu = false;
+		}
 	}
 
 //now for the gui part of the script

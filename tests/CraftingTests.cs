@@ -45,6 +45,13 @@ public class CraftingTests : Scene
         Engine.Frame();
         Assert.False(Shows("Rod"));
 
+        // Turning to where the ray hits nothing closes the menu and takes the Craft button away.
+        Press("Craft");
+        Engine.Frame();
+        GameObject.Find("CraftingTable").SetActive(false);
+        Engine.Run(0.04f);
+        Assert.False(Shows("Rod") || Shows("Craft"));
+
         player.Wood = 30;
         player.Stone = 10;
         player.GetComponent<Workbench>().CraftBow();
@@ -69,6 +76,12 @@ public class CraftingTests : Scene
         Press("Close");
         Engine.Frame();
         Assert.False(Shows("Steak"));
+
+        Press("Cook");
+        Engine.Frame();
+        GameObject.Find("Campfire").SetActive(false);
+        Engine.Run(0.04f);
+        Assert.False(Shows("Steak") || Shows("Cook"));
     }
 
     [Fact]
@@ -78,6 +91,7 @@ public class CraftingTests : Scene
         var quad = Make("Quad", "Quad", new Vector3(0, 0, 3));
         Box(quad);
         var seat = Make("PutItThere", at: new Vector3(2, 0, 3), parent: quad);
+        var exit = Make("PutOut", parent: quad);
         var quadCam = Make("QuadCam");
         var drive = quadCam.AddComponent<QuadMovement>();
         drive.Wheel1 = quadCam.AddComponent<WheelCollider>();
@@ -127,9 +141,13 @@ public class CraftingTests : Scene
         Assert.True(player.gameObject.activeInHierarchy);
         Assert.False(quadCam.active);
         Assert.Null(body.transform.parent);
+        Assert.Equal(exit.transform.position, body.transform.position);
 
         quad.transform.rotation = Quaternion.Euler(0, 0, 180);
         Press("Flip around");
         Assert.Equal(Quaternion.identity, quad.transform.rotation);
+        quad.SetActive(false);
+        Engine.Frame();
+        Assert.False(Shows("Enter"));
     }
 }

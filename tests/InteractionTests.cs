@@ -53,6 +53,14 @@ public class InteractionTests : Scene
         Assert.NotNull(GameObject.Find("Apple"));
         Assert.True(player.ErrorSound.isPlaying);
         Assert.True(Shows("Too heavy to pick up"));
+
+        // With nothing ahead there is nothing to take, and the refused click is not kept for the next pickup.
+        Object.Destroy(GameObject.Find("Apple"));
+        Engine.Run(0.04f);
+        Assert.False(Shows("Take"));
+        Ahead("Crap");
+        Engine.Frame();
+        Assert.Equal(1, player.Crap);
     }
 
     [Fact]
@@ -123,6 +131,9 @@ public class InteractionTests : Scene
 
         player.CarryWeight = 18;
         Engine.Frame();
+        Assert.Equal(0, player.ElectronicModules);
+        Press("Salvage");
+        Engine.Frame();
         Assert.Equal((2, 20), (player.ElectronicModules, player.CarryWeight));
         Assert.True(Shows("Salvaged electronic modules"));
         Engine.Frame();
@@ -171,6 +182,11 @@ public class InteractionTests : Scene
     {
         var door = Ahead("DoorStartArea");
         door.AddComponent<Animation>();
+        door.tag = "Untagged";
+        Engine.Frame();
+        Assert.False(Shows("Open"));
+        door.tag = "DoorStartArea";
+        Engine.Frame();
         Press("Open");
         Engine.Frame();
         Assert.True(door.animation.IsPlaying("DoorStartArea"));
@@ -179,6 +195,10 @@ public class InteractionTests : Scene
         Assert.Equal(take.StartAreaOutput.position, player.transform.position);
         Assert.NotEqual(take.StartAreaOutput.position, drone.transform.position);
         Assert.True(take.DoorSound.isPlaying);
+        // One click moves the player once: he may walk on.
+        Walk(new Vector3(60, 0, 0));
+        Engine.Run(0.8f);
+        Assert.Equal(new Vector3(60, 0, 0), take.MainPlayerGO.transform.position);
 
         // Through the door the player no longer sees it.
         door.SetActive(false);
@@ -239,6 +259,9 @@ public class InteractionTests : Scene
         Press("Store");
         Engine.Run(0.04f);
         Assert.True(take.OpenInvSound.isPlaying);
+        take.OpenInvSound.Stop();
+        Engine.Frame();
+        Assert.False(take.OpenInvSound.isPlaying);
 
         // The Store button beside the "Empty cans" row stores an empty can.
         float row = Engine.Drawn.First(c => c.Text.StartsWith("Empty cans")).Rect.y;

@@ -66,13 +66,14 @@ public class SentryTests : Scene
         Engine.Frame();
         Walk(new Vector3(2, 0, 28));
         Engine.Run(0.1f);
-        Assert.Equal(95, player.Health);
+        // Each hit takes Damage, a fraction of a point.
+        Assert.Equal(100 - 5 * shoot.Damage, player.Health, 0.0001f);
         Assert.Equal(5, shoot.MuzzleFlash.emitted);
         Assert.True(shoot.ShootSound.isPlaying && shoot.Warning);
         Walk(Vector3.zero);
         Engine.Frame();
         Assert.False(shoot.ShootSound.isPlaying || shoot.Warning);
-        Assert.Equal(95, player.Health);
+        Assert.Equal(100 - 5 * shoot.Damage, player.Health, 0.0001f);
     }
 
     [Fact]

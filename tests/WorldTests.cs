@@ -152,7 +152,7 @@ public class WorldTests : Scene
         var body = deer.AddComponent<Rigidbody>();
         var walk = deer.AddComponent<Animation>();
         var ai = deer.AddComponent<DeerAI>();
-        (ai.Waypoint1, ai.Waypoint2, ai.Waypoint3, ai.Waypoint4) = (Make("W1", at: new Vector3(100, 0, 0)).transform, Make("W2").transform, Make("W3").transform, Make("W4").transform);
+        (ai.Waypoint1, ai.Waypoint2, ai.Waypoint3, ai.Waypoint4) = (Make("W1", at: new Vector3(100, 0, 0)).transform, Make("W2", at: new Vector3(10, 0, 100)).transform, Make("W3").transform, Make("W4").transform);
         ai.speed = 2;
         Engine.Run(1);
         Assert.True(walk.isPlaying);
@@ -164,6 +164,11 @@ public class WorldTests : Scene
         var stopped = deer.transform.position;
         Engine.Run(1);
         Assert.Equal(stopped, deer.transform.position);
+
+        // After the pause it walks on toward the second waypoint, turned to it.
+        Engine.Run(16);
+        Assert.Equal(RigidbodyConstraints.None, body.constraints);
+        Assert.True(deer.transform.position.z > 0.9f && deer.transform.forward.z > 0.5f);
     }
 
     [Fact]
