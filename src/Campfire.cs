@@ -31,7 +31,6 @@ public class Campfire : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var x = true;
 		// The menu is only visible while CanCookMenu is set. Clearing it, as Close does, hides the
 		// menu on the next Update.
 		if (!(CanCookMenu))
@@ -47,7 +46,7 @@ public class Campfire : MonoBehaviour {
 				canCookMeat = true;
 				// Once the menu is requested, the Cook button is hidden for as long as the menu
 				// shows.
-				if (CanCookMenu == x)
+				if (CanCookMenu)
 				{
 					ShowCookMenu = true;
 					canCookMeat = false;
@@ -71,9 +70,8 @@ public class Campfire : MonoBehaviour {
 
 	public virtual void OnGUI()
 	{
-		var x = true;
 		GUI.skin = ThisSkin;
-		if (canCookMeat == x)
+		if (canCookMeat)
 		{
 			// This is a 150x150 button centred on the screen; on 1920x1080 its corner is at (885,
 			// 465).
@@ -83,7 +81,7 @@ public class Campfire : MonoBehaviour {
 				CanCookMenu = true;
 			}
 		}
-		if (ShowCookMenu == x)
+		if (ShowCookMenu)
 		{
 			GUI.DrawTexture(new Rect(Screen.width / 3.8f, Screen.height / 4.25f - 10, Screen.width / 2 + 10, Screen.height / 1.88f + 20), CraftingBackground);
 			// The content area is fixed at 160x800 and the vertical scrollbar is always shown.

@@ -49,7 +49,6 @@ public class CraftingTableDestroy : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var x = true;
 		// Each axe hit gives +1 wood and +1 stone, and the fifteenth removes WoodWall.
 		if (Draufgehauen >= 15)
 		{
@@ -57,7 +56,7 @@ public class CraftingTableDestroy : MonoBehaviour {
 		}
 		// CanDestroy is only ever set to true, so this refund runs on every Update while this
 		// component stays alive.
-		if (CanDestroy == x)
+		if (CanDestroy)
 		{
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).CantPlace();
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + WoodAmount);
@@ -68,7 +67,6 @@ public class CraftingTableDestroy : MonoBehaviour {
 
 	public virtual void OnCollisionEnter(Collision other)
 	{
-		var x = true;
 		if (other.gameObject.tag == "Axe")
 		{
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + 1);
@@ -79,7 +77,7 @@ public class CraftingTableDestroy : MonoBehaviour {
 		// Untagged is accepted too, so any collider left without a tag counts.
 		if ((((other.gameObject.tag == "Tree" || other.gameObject.tag == "Holzhaufen") || other.gameObject.tag == "Untagged")))
 		{
-			if (DestroyAble == x)
+			if (DestroyAble)
 			{
 				CanDestroy = true;
 			}

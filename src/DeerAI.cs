@@ -23,12 +23,10 @@ rotation = Quaternion.LookRotation(lookPos);
 	
 	public void Update ()
 	{
-	bool mytrue = true;
-	
 	// The heading of the current leg, flattened, gives a turn about the vertical axis alone.
 	lookPos.y = 0;
 	rotation = Quaternion.LookRotation(lookPos);
-	if (DeerCanIdle == mytrue){
+	if (DeerCanIdle){
 	// One DeerIdle runs at a time; the next starts once it ends.
 	if (!Walking) {
 		Walking = true;

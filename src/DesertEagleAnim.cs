@@ -20,8 +20,6 @@ public class DesertEagleAnim : MonoBehaviour
 	
 	public void Update ()
 	{
-		bool mytrue = true;
-		
 		// movement is built and scaled but never applied; this script only switches animations
 		// from the joystick.
 		Vector3 movement = thisTransform.TransformDirection(new Vector3(moveTouchPad.position.x, 0, moveTouchPad.position.y));
@@ -35,14 +33,14 @@ public class DesertEagleAnim : MonoBehaviour
 			DesertEagle.animation.Stop ("DesertEagleIdle");
 				// The movement clip plays only while MainPlayer allows idling, so an action
 				// animation on the weapon is not overridden.
-				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle == mytrue)
+				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle)
 				DesertEagle.animation.Play("DesertEagleMovement");
 			}
 	
 			else
 			{
 			DesertEagle.animation.Stop ("DesertEagleIdle");
-			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle == mytrue)
+			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle)
 			DesertEagle.animation.Play("DesertEagleMovement");
 			}
 		}
@@ -50,7 +48,7 @@ public class DesertEagleAnim : MonoBehaviour
 		//sidestep
 		else 
 		{
-			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle == mytrue)
+			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle)
 			DesertEagle.animation.Play("DesertEagleIdle");
 			// When idling is not allowed the idle clip is stopped every frame, not only once.
 			if (!((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).DesertEagleCanIdle)

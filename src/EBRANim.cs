@@ -24,8 +24,6 @@ public class EBRANim : MonoBehaviour
 	public void Update ()
 	{
 		
-		bool mytrue = true;
-		
 		// movement is not used outside this method; only the clips on HeadBoober are driven
 		// here.
 		Vector3 movement = thisTransform.TransformDirection(new Vector3(moveTouchPad.position.x, 0, moveTouchPad.position.y));
@@ -37,7 +35,7 @@ public class EBRANim : MonoBehaviour
 			if (moveTouchPad.position.y > 0)
 			{
 			HeadBoober.animation.Stop ("EBRIdle");
-				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle == mytrue)
+				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle)
 				{
 				HeadBoober.animation.Play("EBRMovement");
 				}
@@ -46,7 +44,7 @@ public class EBRANim : MonoBehaviour
 			else
 			{
 			HeadBoober.animation.Stop ("EBRIdle");
-			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle == mytrue)
+			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle)
 				{	
 				HeadBoober.animation.Play("EBRMovement");
 				}
@@ -58,7 +56,7 @@ public class EBRANim : MonoBehaviour
 		{
 			// Idle plays only when MainPlayer allows it and is stopped otherwise, so another clip
 			// on HeadBoober is not cut off.
-			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle == mytrue)
+			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle)
 			HeadBoober.animation.Play("EBRIdle");
 			if (!((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).EBRCanIdle)
 			HeadBoober.animation.Stop("EBRIdle");

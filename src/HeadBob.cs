@@ -25,8 +25,6 @@ public class HeadBob : MonoBehaviour
 	/// </summary>
 	public void FixedUpdate ()
 	{
-		bool mytrue = true;
-		
 		// movement is computed but never applied; only the axe animations depend on the joystick.
 		Vector3 movement = thisTransform.TransformDirection(new Vector3(moveTouchPad.position.x, 0, moveTouchPad.position.y));
 		Vector2 absJoyPos = new Vector2(Mathf.Abs(moveTouchPad.position.x), Mathf.Abs(moveTouchPad.position.y));
@@ -39,14 +37,14 @@ public class HeadBob : MonoBehaviour
 			Axe.animation.Stop ("AxeIdle");
 				// The movement clip starts only when MainPlayer allows idling, leaving swing
 				// animations uninterrupted.
-				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle == mytrue)
+				if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle)
 				Axe.animation.Play("AxeMovement");
 			}
 	
 			else
 			{
 			Axe.animation.Stop ("AxeIdle");
-			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle == mytrue)
+			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle)
 			Axe.animation.Play("AxeMovement");
 			}
 		}
@@ -54,7 +52,7 @@ public class HeadBob : MonoBehaviour
 		//sidestep
 		else 
 		{
-			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle == mytrue)
+			if (((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle)
 			Axe.animation.Play("AxeIdle");
 			if (!((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).AxeCanIdle)
 			Axe.animation.Stop("AxeIdle");

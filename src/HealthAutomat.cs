@@ -16,8 +16,7 @@ public class HealthAutomat : MonoBehaviour
 
     public void Update () 
     {
-	bool mytrue = true;
-	if (CanHeal == mytrue)
+	if (CanHeal)
 	{
 	    // Health gains one point per frame while the player is inside, so the rate depends on
 	    // frame rate; the check at 99 caps it at 100.

@@ -40,7 +40,6 @@ public class HealthAutomatDestroy : MonoBehaviour
 	
 	public void Update ()
 	{
-	bool mytrue = true;
 	// Draufgehauen is not reset and WoodWall is destroyed only at end of frame, so this block can
 	// run again on the next frame while the object remains.
 	if (Draufgehauen >= 5){
@@ -65,7 +64,7 @@ public class HealthAutomatDestroy : MonoBehaviour
 	
 	// A machine placed against a blocker is refunded as 6 modules and 6 weight, with no weight
 	// check, and removed.
-	if (CanDestroy == mytrue){
+	if (CanDestroy){
 	((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).CantPlace();
 	
 	((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).ElectronicModules = ((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).ElectronicModules + 6;
@@ -74,7 +73,6 @@ public class HealthAutomatDestroy : MonoBehaviour
 	}
 
 	public void OnCollisionEnter (Collision other) {
-	bool mytrue = true;
 	if (other.gameObject.tag == "Axe") 
 	{
 		Draufgehauen++;
@@ -84,7 +82,7 @@ public class HealthAutomatDestroy : MonoBehaviour
 		// Tag checks apply to any collision, so an axe hit on an untagged part within the first
 		// second also counts as a blocker.
 		if (other.gameObject.tag == "Tree" || other.gameObject.tag == "Holzhaufen" || other.gameObject.tag == "Untagged" )
-		if (DestroyAble == mytrue) 
+		if (DestroyAble) 
 		{
 		CanDestroy = true;
 		

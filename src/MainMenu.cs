@@ -89,8 +89,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public virtual void  FixedUpdate()
     {
-        var quit = true;
-        if (OptionsAktiv == quit && Input.GetKey(KeyCode.Escape))  {
+        if (OptionsAktiv && Input.GetKey(KeyCode.Escape))  {
             OptionsAktiv = false;
             MainMenuAktiv = true;
         }
@@ -104,14 +103,13 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public virtual void  OnGUI()
     {
-        var quit = true;
         GUI.skin = Skin;
         // The loading screen is drawn first, so anything drawn later in this pass sits on top of
         // it.
-        if (ShowLoadingScreen == quit) {
+        if (ShowLoadingScreen) {
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), LoadingScreen);
         }
-        if (MainMenuAktiv == quit) {
+        if (MainMenuAktiv) {
             GUI.DrawTexture(new Rect(Screen.width / 1.35f, Screen.height / 2, Screen.width / 4.5f, Screen.height / 8), ButtonContinue);
             if (GUI.Button(new Rect(Screen.width / 1.35f, Screen.height / 2, Screen.width / 4.5f, Screen.height / 8), string.Empty)) {
                 StartCoroutine(Continue());
@@ -154,7 +152,7 @@ public class MainMenu : MonoBehaviour
         }
         // The Back and orientation buttons reuse the rects of the main menu's Options and Credits
         // buttons.
-        if (OptionsAktiv == quit) {
+        if (OptionsAktiv) {
             GUI.DrawTexture(new Rect(Screen.width / 1.35f, Screen.height / 1.2f, Screen.width / 4.5f, Screen.height / 8), ButtonZurueck);
             GUI.DrawTexture(new Rect(Screen.width / 2, Screen.height / 1.2f, Screen.width / 4.5f, Screen.height / 8), ButtonScreenOrientation);
             if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 1.2f, Screen.width / 4.5f, Screen.height / 8), string.Empty)) {
@@ -167,7 +165,7 @@ public class MainMenu : MonoBehaviour
                 this.audio.PlayOneShot(KlickSound);
             }
         }
-        if (CreditsAktiv == quit) {
+        if (CreditsAktiv) {
             GUI.Label(new Rect(0, Screen.height / 2.4f, Screen.width, Screen.height / 8), "Created by Sam Rowan");
             GUI.Label(new Rect(0, Screen.height / 2, Screen.width, Screen.height / 8), "Textures by spiralgraphics.biz and cgtextures.com");
             GUI.Label(new Rect(0, Screen.height / 1.6f, Screen.width, Screen.height / 8), "Music by audionautix.com");

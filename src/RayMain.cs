@@ -88,8 +88,7 @@ public class RayMain : MonoBehaviour
     public virtual void  Update()
     {
         {
-            var quit = true;
-            if (engage == quit)  {
+            if (engage)  {
                 // distSentry is refreshed only while engaging. Otherwise it keeps its last value.
                 distSentry = Vector3.Distance(transform.position, thisSentry.transform.position);
             }
@@ -111,10 +110,10 @@ public class RayMain : MonoBehaviour
                 }
             }
             // Stay forces engage off every frame, so attacking requires Stay to be false.
-            if (Stay == quit)  {
+            if (Stay)  {
                 engage = false;
             }
-            if (engage == quit && Stay == false && distSentry <= 15)  {
+            if (engage && Stay == false && distSentry <= 15)  {
                 if (MuzzleFlash1S.isPlaying == false)  {
                     MuzzleFlash1S.Play();
                 }
@@ -131,9 +130,8 @@ public class RayMain : MonoBehaviour
     
     public virtual void  FixedUpdate()
     {
-        var quit = true;
         float step = speed * Time.deltaTime;
-        if (engage == quit && Stay == false)  {
+        if (engage && Stay == false)  {
             gameObject.transform.LookAt(thisSentry.transform);
             // Damage is applied every physics step. With Damage 5 and a 0.02 s step, that is 250
             // Health per second.
@@ -146,12 +144,12 @@ public class RayMain : MonoBehaviour
                 gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, thisSentry.transform.position, EngageSpeed);
             }
         }
-        if (RayMenuOpen == quit)  {
+        if (RayMenuOpen)  {
             gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, PlayerRayLookAt.position, Time.deltaTime * 2);
             gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, PlayerRayLookAt.rotation, Time.deltaTime * 2);
         }
         if (RayMenuOpen == false)  {
-            if (LookAtE == quit && engage == false)  {
+            if (LookAtE && engage == false)  {
                 EngageSpeed = Time.deltaTime * 10;
                 gameObject.rigidbody.constraints = RigidbodyConstraints.None;
                 transform.position = Vector3.MoveTowards(transform.position, PlayerRayLanding.position, step);
@@ -192,13 +190,12 @@ public class RayMain : MonoBehaviour
     /// </summary>
     public virtual void  OnGUI()
     {
-        var quit = true;
-        if (DroneNearby == quit && RayMenuOpen == false)  {
+        if (DroneNearby && RayMenuOpen == false)  {
             if (GUI.Button(new Rect(Screen.width - 160, 10, 150, 75), "Drone"))  {
                 RayMenuOpen = true;
             }
         }
-        if (RayMenuOpen == quit)  {
+        if (RayMenuOpen)  {
             if (GUI.Button(new Rect(Screen.width - 160, 95, 150, 75), Stay ? "Follow" : "Stay"))  {
                 Stay = !Stay;
             }

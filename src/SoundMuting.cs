@@ -14,11 +14,10 @@ public class SoundMuting : MonoBehaviour
     
     public virtual void  Update()
     {
-        var quit = true;
         if (!((MainMenu)(this.MainCam.GetComponent(typeof(MainMenu)))).Mute)  {
             this.audio.mute = true;
         }
-        if ((((MainMenu)(this.MainCam.GetComponent(typeof(MainMenu)))).Mute == quit))  {
+        if (((MainMenu)(this.MainCam.GetComponent(typeof(MainMenu)))).Mute)  {
             this.audio.mute = false;
         }
     }

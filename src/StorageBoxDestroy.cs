@@ -45,9 +45,6 @@ public class StorageBoxDestroy : MonoBehaviour {
 	/// </summary>
 	public virtual void Update () {
 	
-//This code fixed all my problems
-		var  yep = true;
-		
 //Get that shit outta here!
 	if (Draufgehauen >= 10f) {
 		// Draufgehauen is an int compared with 10f, so ten axe hits remove the box with no lump
@@ -56,7 +53,7 @@ public class StorageBoxDestroy : MonoBehaviour {
 	}
 		
 //Player can't place dat shit anymore and will get resources
-		if (CanDestroy == yep) {
+		if (CanDestroy) {
 			
 //Call the CantPlace Script so teh barricade/wood-/stofftor erics can be placed again!
 			((MainPlayer) Player.GetComponent(typeof(MainPlayer))).CantPlace ();
@@ -73,9 +70,6 @@ public class StorageBoxDestroy : MonoBehaviour {
 //GET THAT WOOD CAUSE IT'S TIME TO HAVE FUN!
 	public virtual void  OnCollisionEnter ( Collision other  ){
 		
-//once again this code fixed all my problems
-		var  yep = true;
-		
 //if player hits it, get wood + changes for dat dank sound
 	if (other.gameObject.tag == "Axe") {
 		((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood + 1);
@@ -88,7 +82,7 @@ public class StorageBoxDestroy : MonoBehaviour {
 		if (other.gameObject.tag == "Tree" || other.gameObject.tag == "Holzhaufen" || other.gameObject.tag == "Untagged") {
 			// After Start's one-second wait DestroyAble is false, so later contacts with these
 			// tags do nothing.
-			if (DestroyAble == yep) {
+			if (DestroyAble) {
 				CanDestroy = true;
 			}
 		}

@@ -81,8 +81,6 @@ public class TakeObjects : UnityEngine.MonoBehaviour
 
     public void Update()
     {
-        // Comparing against x gives the same result as testing the bool directly.
-        bool x = true;
         // The storage menu stays up only while a Store request is pending. Clearing Store, for
         // example with the Close button, closes the menu on the next frame.
         if (!Store)
@@ -92,7 +90,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
 
         // The menu also needs CanShowStorageMenu, so setting that to false keeps the menu hidden
         // even while Store is set.
-        if (StorageMenu == x && CanShowStorageMenu == x)
+        if (StorageMenu && CanShowStorageMenu)
         {
             ShowStorageMenu = true;
         }
@@ -117,7 +115,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "CanTakeEnergyCan")
             {
                 canHover = true;
-                if (Get == x)
+                if (Get)
                 {
                     // A pickup is allowed while CarryWeight is 19 or less, and each item adds 1.
                     // So the load tops out at 20: at 19 a pickup goes through to 20, and at 20 it
@@ -151,7 +149,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).EmptyCans >= 1)
                 {
                     canFill = true;
-                    if (Fill == x)
+                    if (Fill)
                     {
                         canFill = false;
                         Fill = false;
@@ -172,7 +170,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "DesertEagleDrop")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).HaveDesertEagle = true;
@@ -188,7 +186,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "RadAway")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 19)
                         {
@@ -213,7 +211,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "AxePickUp")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).HaveAxe = true;
@@ -228,7 +226,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "Flashlights")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).HaveFlashlight = true;
@@ -243,7 +241,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "Apple")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 19)
                         {
@@ -268,7 +266,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "Crap")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).Crap = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).Crap + 1;
@@ -283,7 +281,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "RawMeat")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 19)
                         {
@@ -309,7 +307,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "WaterSource")
             {
                 canDrink = true;
-                if (Drink == x)
+                if (Drink)
                 {
                     StartCoroutine_Auto(Drinking());
                 }
@@ -324,7 +322,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "EBRDrop")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).HaveEBR = true;
@@ -340,7 +338,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "Computer")
             {
                 canActivate = true;
-                if (Activate == x)
+                if (Activate)
                 {
                     StartCoroutine_Auto(((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).ErrorComputer());
                     Activate = false;
@@ -357,7 +355,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "Note")
             {
                 canRead = true;
-                if (Read == x)
+                if (Read)
                 {
                     ShowNote = true;
                     Read = false;
@@ -374,7 +372,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                 if (hit.collider.gameObject.tag == "EBRMagDrop")
                 {
                     canHover = true;
-                    if (Get == x)
+                    if (Get)
                     {
                         UnityEngine.Object.Destroy(hit.collider.gameObject);
                         ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).EBRAmmo = ((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).EBRAmmo + 5;
@@ -389,7 +387,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "DestroyedSentry")
             {
                 canSalvage = true;
-                if (Salvage == x)
+                if (Salvage)
                 {
                     // As with pickups, a refused salvage drops its request.
                     if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CarryWeight <= 18)
@@ -420,7 +418,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "WoodBarricade")
             {
                 canBarricade = true;
-                if (Get == x)
+                if (Get)
                 {
                     // A barricade costs exactly 10 Wood, and having 10 is enough.
                     if (((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).Wood >= 10)
@@ -450,7 +448,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "CanOpenTrashContainer")
             {
                 canOpen = true;
-                if (Open == x)
+                if (Open)
                 {
                     hit.collider.gameObject.animation.Play("TrashContainerOpen");
                     Open = false;
@@ -468,7 +466,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "DoorStartArea")
             {
                 canOpenDSA = true;
-                if (OpenDSA == x)
+                if (OpenDSA)
                 {
                     // The request is cleared at once, so one click starts one DoorStartAreaFCT.
                     OpenDSA = false;
@@ -484,7 +482,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "DoorToStartArea")
             {
                 canOpenDTSA = true;
-                if (OpenDTSA == x)
+                if (OpenDTSA)
                 {
                     DoorToStartAreaFCT();
                 }
@@ -500,7 +498,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "Refrigerator")
             {
                 canOpenR = true;
-                if (OpenR == x)
+                if (OpenR)
                 {
                     // Speed is reset to 1 here because closing leaves the clip at -1.
                     hit.collider.gameObject.animation["RefrigeratorOpen"].speed = 1;
@@ -518,7 +516,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "RefrigeratorOpen")
             {
                 canCloseR = true;
-                if (CloseR == x)
+                if (CloseR)
                 {
                     // Closing plays the open clip backwards. With speed -1 the time must start at
                     // the clip length; starting at 0 would leave nothing to play.
@@ -537,7 +535,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
 
             // While CanShowStorageMenu is false, this whole block is skipped, so thisBox, Store
             // and canStorage keep their last values.
-            if (CanShowStorageMenu == x)
+            if (CanShowStorageMenu)
             {
                 if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "StorageBox")
                 {
@@ -545,7 +543,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
                     // button, so the menu always works on the last box under the ray.
                     thisBox = hit.collider.gameObject;
                     canStorage = true;
-                    if (Store == x)
+                    if (Store)
                     {
                         // The sound plays as the menu opens, not again while it stays open.
                         if (!StorageMenu)
@@ -573,7 +571,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Debug.Log("ClosedDoor");
                 canOpenDoor = true;
-                if (OpenDoor == x)
+                if (OpenDoor)
                 {
                     OpenDoor = false;
                     canOpenDoor = false;
@@ -596,7 +594,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "OpenedDoor")
             {
                 canCloseDoor = true;
-                if (CloseDoor == x)
+                if (CloseDoor)
                 {
                     CloseDoor = false;
                     canCloseDoor = false;
@@ -617,7 +615,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "ClosedDoorShelter")
             {
                 canOpenDoorShelter = true;
-                if (OpenDoorShelter == x)
+                if (OpenDoorShelter)
                 {
                     OpenDoorShelter = false;
                     canOpenDoorShelter = false;
@@ -635,7 +633,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "OpenedDoorShelter")
             {
                 canCloseDoorShelter = true;
-                if (CloseDoorShelter == x)
+                if (CloseDoorShelter)
                 {
                     CloseDoorShelter = false;
                     canCloseDoorShelter = false;
@@ -655,7 +653,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "RadioOn")
             {
                 canRadioOff = true;
-                if (RadioOff == x)
+                if (RadioOff)
                 {
                     // The request flags are cleared before the retag. The RadioOff block below
                     // then only raises canRadioOn and does not turn the radio back on in the same
@@ -674,7 +672,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             if (!(hit.distance > 7.0f) && hit.collider.gameObject.tag == "RadioOff")
             {
                 canRadioOn = true;
-                if (RadioOn == x)
+                if (RadioOn)
                 {
                     RadioOn = false;
                     canRadioOn = false;
@@ -709,7 +707,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             canCloseDoorShelter = false;
             canRadioOff = false;
             canRadioOn = false;
-            if (CanShowStorageMenu == x)
+            if (CanShowStorageMenu)
             {
                 thisBox = thisBox2;
                 StorageMenu = false;
@@ -721,10 +719,9 @@ public class TakeObjects : UnityEngine.MonoBehaviour
 
     public void OnGUI()
     {
-        bool x = true;
         // All the IMGUI controls below use this skin.
         UnityEngine.GUI.skin = TheGUI;
-        if (ShowNote == x)
+        if (ShowNote)
         {
             // The note is scaled to the screen width and placed at about the centre. At a width of
             // 1280, x = 1280 / 3.28 ≈ 390 and width = 1280 / 2.56 = 500, which spans from 390 to
@@ -738,7 +735,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (ShowStorageMenu == x)
+        if (ShowStorageMenu)
         {
             // The background is 10 px wider and 20 px taller than the scroll view below, and
             // starts 10 px above it, so it frames the view. At 1280x720 the view is at (337, 169)
@@ -1108,7 +1105,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
 
         // All the prompt buttons share the 150x150 square at the screen centre, except Fill, which
         // is wider. If more than one flag is up, the buttons overlap in the order they are drawn.
-        if (canHover == x)
+        if (canHover)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Take"))
             {
@@ -1116,7 +1113,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canFill == x)
+        if (canFill)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 150, (UnityEngine.Screen.height / 2) - 75, 320, 150), "Fill empty can with fuel"))
             {
@@ -1124,7 +1121,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canRadioOff == x)
+        if (canRadioOff)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Off"))
             {
@@ -1132,7 +1129,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canSalvage == x)
+        if (canSalvage)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Salvage"))
             {
@@ -1140,7 +1137,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canRadioOn == x)
+        if (canRadioOn)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "On"))
             {
@@ -1148,7 +1145,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canActivate == x)
+        if (canActivate)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Activate"))
             {
@@ -1156,7 +1153,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canOpenDoor == x)
+        if (canOpenDoor)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Open"))
             {
@@ -1164,7 +1161,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canRead == x)
+        if (canRead)
         {
             // The Read button is hidden while a note is open, so it cannot cover the note's Close
             // button.
@@ -1177,7 +1174,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canOpenDSA == x)
+        if (canOpenDSA)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Open"))
             {
@@ -1185,7 +1182,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canOpenDTSA == x)
+        if (canOpenDTSA)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Open"))
             {
@@ -1193,10 +1190,10 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canDrink == x)
+        if (canDrink)
         {
             // ShowDrink is false during the drink coroutine, which hides the button for that time.
-            if (ShowDrink == x)
+            if (ShowDrink)
             {
                 if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Drink"))
                 {
@@ -1205,7 +1202,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canCloseDoor == x)
+        if (canCloseDoor)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Close"))
             {
@@ -1213,7 +1210,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canOpenDoorShelter == x)
+        if (canOpenDoorShelter)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Open"))
             {
@@ -1221,7 +1218,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canCloseDoorShelter == x)
+        if (canCloseDoorShelter)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Close"))
             {
@@ -1229,7 +1226,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canStorage == x)
+        if (canStorage)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Store"))
             {
@@ -1238,7 +1235,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
         }
 
         // This button reuses Get. See the barricade block in Update.
-        if (canBarricade == x)
+        if (canBarricade)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Barricade"))
             {
@@ -1246,7 +1243,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canOpen == x)
+        if (canOpen)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Open"))
             {
@@ -1254,7 +1251,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canOpenR == x)
+        if (canOpenR)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Open"))
             {
@@ -1262,7 +1259,7 @@ public class TakeObjects : UnityEngine.MonoBehaviour
             }
         }
 
-        if (canCloseR == x)
+        if (canCloseR)
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect((UnityEngine.Screen.width / 2) - 75, (UnityEngine.Screen.height / 2) - 75, 150, 150), "Close"))
             {

@@ -42,9 +42,6 @@ public class TowerDestroy : MonoBehaviour {
 	
 	public virtual void  Update (){
 	
-//This code fixed all my problems
-		var  yep = true;
-		
 //Got that shit destroyed!!!
 	if (Draufgehauen >= 20) {
 		// Twenty axe hits destroy WoodWall, and each hit has already added 1 wood and 1 stone.
@@ -52,7 +49,7 @@ public class TowerDestroy : MonoBehaviour {
 	}
 		
 //Player can't place dat shit anymore and will get resources
-		if (CanDestroy == yep) {
+		if (CanDestroy) {
 			
 //Call the CantPlace Script so teh barricade/wood-/stofftor erics can be placed again!
 			((MainPlayer) Player.GetComponent(typeof(MainPlayer))).CantPlace ();
@@ -67,9 +64,6 @@ public class TowerDestroy : MonoBehaviour {
 //WHAT IS THIS!
 	public virtual void  OnCollisionEnter ( Collision other  ){
 		
-//once again this code fixed all my problems
-		var  yep = true;
-		
 //if player hits it, get wood + dankt axe
 	if (other.gameObject.tag == "Axe") {
 		((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood + 1);
@@ -81,7 +75,7 @@ public class TowerDestroy : MonoBehaviour {
 //if it hits something you can't destroy = no win
 		if (other.gameObject.tag == "Tree" || other.gameObject.tag == "Holzhaufen" || other.gameObject.tag == "Untagged") {
 			// Only contacts within one second of Start flag the tower for the refund.
-			if (DestroyAble == yep) {
+			if (DestroyAble) {
 				CanDestroy = true;
 			}
 		}

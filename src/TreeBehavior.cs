@@ -75,16 +75,13 @@ public class TreeBehavior : MonoBehaviour {
 //if Axe hits, =wood
 	public virtual void  OnCollisionEnter ( Collision other  ){
 
-//duh i forgot again
-		var  yep = true;
-
 //if axe hits, increase hit value it so you know Sorry if the comments are getting boring or too long
 	if (other.gameObject.tag == "Axe") {
 			
 			Axe.audio.Play();
 			
 //and give player the wood, if it still can be hit (put here so you can't cheat
-			if (CanHitTree == yep) {
+			if (CanHitTree) {
 				// Only hits on a standing tree count toward the fall.
 				Draufgehauen += 1;
 				((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood + 1);

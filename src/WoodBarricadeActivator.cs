@@ -26,11 +26,8 @@ public class WoodBarricadeActivator : MonoBehaviour {
 //update (just for readable script)
 	public virtual void  Update (){
 	
-//what to return
-		var  yep = true;
-		
 //if THEActive is true, it will be activated
-		if (THEActive == yep) {
+		if (THEActive) {
 			// ActivateWoodBarricade clears THEActive, so it runs once per request.
 			ActivateWoodBarricade();
 		}

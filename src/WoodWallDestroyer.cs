@@ -38,16 +38,13 @@ public class WoodWallDestroyer : MonoBehaviour {
 
 	public virtual void Update () {
 	
-//This code fixed all my problems
-		var  yep = true;
-		
 //Got that shit destroyed!!!
 	if (Draufgehauen >= 10f) {
 		Destroy (WoodWall);
 	}
 		
 //Player can't place dat shit anymore and will get the resources back
-		if (CanDestroy == yep) {
+		if (CanDestroy) {
 			
 //Call the CantPlace Script so teh barricade/wood-/stofftor erics can be placed again!
 			((MainPlayer) Player.GetComponent(typeof(MainPlayer))).CantPlace ();
@@ -62,9 +59,6 @@ public class WoodWallDestroyer : MonoBehaviour {
 //WHAT IS THIS!
 	public virtual void  OnCollisionEnter ( Collision other  ){
 		
-//once again this code fixed all my problems
-		var  yep = true;
-		
 //if player hits it, get wood + dankt axe
 	if (other.gameObject.tag == "Axe") {
 		((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer) Player.GetComponent(typeof(MainPlayer))).Wood + 1);
@@ -75,7 +69,7 @@ public class WoodWallDestroyer : MonoBehaviour {
 		
 //if it hits something you can't destroy = no win
 		if (other.gameObject.tag == "Tree" || other.gameObject.tag == "Holzhaufen" || other.gameObject.tag == "Untagged") {
-			if (DestroyAble == yep) {
+			if (DestroyAble) {
 				CanDestroy = true;
 			}
 		}

@@ -42,9 +42,6 @@ public class Workbench : MonoBehaviour {
 //much update
 	public virtual void  Update (){
 	
-//what to return, ugh had a problem with false being non-readable, so i had to precise it
-		var  yep = true;
-
 //do this if CraftMenu isn't active
 		if (CanCraftMenu == false)
 			ShowCraftMenu = false;
@@ -64,7 +61,7 @@ public class Workbench : MonoBehaviour {
 				canCraftWorkbench = true;
 					
 //start crafting script
-				if (CanCraftMenu == yep){
+				if (CanCraftMenu){
 					// Once the menu is open, the Craft button is hidden.
 					ShowCraftMenu = true;
 					canCraftWorkbench = false;
@@ -87,15 +84,12 @@ public class Workbench : MonoBehaviour {
 //now for the gui part of the script
 	public virtual void  OnGUI (){
 	
-//enable Update What to return
-		var  yep = true;
-		
 //ah skin applying
 		GUI.skin = ThisSkin;
 		
 		
 //'Press E to craft' button
-		if (canCraftWorkbench == yep)
+		if (canCraftWorkbench)
 			if(GUI.Button(new Rect(Screen.width /2 - 75, Screen.height /2 - 75, 150, 150), "Craft")){
 				((MainPlayer) gameObject.GetComponent(typeof(MainPlayer))).OpenInvSound.Play ();
 				// The menu appears on the next Update, and only if the ray still hits the table
@@ -104,7 +98,7 @@ public class Workbench : MonoBehaviour {
 			}
 
 //thats for the menu with the buttons
-		if (ShowCraftMenu == yep){
+		if (ShowCraftMenu){
 		
 //draw da background tho
 			GUI.DrawTexture(new Rect(Screen.width /3.8f, Screen.height /4.25f - 10, Screen.width /2 + 10, Screen.height /1.88f + 20), CraftingBackground);
