@@ -16,7 +16,7 @@ public class Billboard : MonoBehaviour {
 	public virtual void Update()
 	{
 		// Assigned every frame, so the board always shows the current IndieEffects.renderTexture.
-		board.material.mainTexture = IndieEffects.renderTexture as Texture;
+		board.material.mainTexture = IndieEffects.renderTexture;
 	}
 
 	public virtual void Main()

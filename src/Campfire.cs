@@ -134,8 +134,8 @@ public class Campfire : MonoBehaviour {
 	/// </summary>
 	public virtual void CookFish()
 	{
-		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Fishes = ((int)((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Fishes - 1);
-		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).CFishes = ((int)((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).CFishes + 1);
+		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Fishes = (((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Fishes - 1);
+		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).CFishes = (((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).CFishes + 1);
 		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).CraftingSound.Play();
 	}
 
@@ -145,8 +145,8 @@ public class Campfire : MonoBehaviour {
 	/// </summary>
 	public virtual void CookMeat()
 	{
-		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).RawMeat = ((int)((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).RawMeat - 1);
-		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Steaks = ((int)((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Steaks + 1);
+		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).RawMeat = (((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).RawMeat - 1);
+		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Steaks = (((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).Steaks + 1);
 		((MainPlayer)this.gameObject.GetComponent(typeof(MainPlayer))).CraftingSound.Play();
 	}
 

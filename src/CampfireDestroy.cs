@@ -42,7 +42,7 @@ public class CampfireDestroy : MonoBehaviour {
 		if (other.gameObject.tag == "Axe")
 		{
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = ((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + 1;
-			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + 1);
+			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = (((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + 1);
 			Draufgehauen++;
 			PickaxeSound.audio.Play();
 		}
@@ -51,7 +51,7 @@ public class CampfireDestroy : MonoBehaviour {
 		if (((other.gameObject.tag == "Tree" || other.gameObject.tag == "Holzhaufen")))
 		{
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = (int)(((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + WoodAmount / 1.5f);
-			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + StoneAmount / 2);
+			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = (((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + StoneAmount / 2);
 			// Adding 5 reaches the threshold of 5 at once, so one touch is enough.
 			Draufgehauen = Draufgehauen + 5;
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).CantPlace();

@@ -59,8 +59,8 @@ public class CraftingTableDestroy : MonoBehaviour {
 		if (CanDestroy)
 		{
 			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).CantPlace();
-			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + WoodAmount);
-			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + StoneAmount);
+			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + WoodAmount);
+			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = (((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + StoneAmount);
 			Object.Destroy(WoodWall);
 		}
 	}
@@ -69,8 +69,8 @@ public class CraftingTableDestroy : MonoBehaviour {
 	{
 		if (other.gameObject.tag == "Axe")
 		{
-			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + 1);
-			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = ((int)((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + 1);
+			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood = (((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Wood + 1);
+			((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone = (((MainPlayer)Player.GetComponent(typeof(MainPlayer))).Stone + 1);
 			Draufgehauen++;
 			Axe.audio.Play();
 		}

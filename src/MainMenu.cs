@@ -203,22 +203,18 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Continue()
     {
-        {
-            IEnumerator saveEnumerator = null;
-            saveEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator((IEnumerable)(LevelSerializer.SavedGames[LevelSerializer.PlayerName]));
-            while (saveEnumerator.MoveNext()) {
-                object sg = saveEnumerator.Current;
-                sg = ((LevelSerializer.SaveEntry)sg);
-                MainGameAktiv = true;
-                Mute = false;
-                MainMenuAktiv = false;
-                Smoke.active = false;
-                this.audio.PlayOneShot(KlickSound);
-                ShowLoadingScreen = true;
-                yield return new WaitForSeconds(1);
-                ((LevelSerializer.SaveEntry)(sg)).Load();
-                UnityScript.Lang.UnityRuntimeServices.Update(saveEnumerator, sg);
-            }
+        IEnumerator saveEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(LevelSerializer.SavedGames[LevelSerializer.PlayerName]);
+        while (saveEnumerator.MoveNext()) {
+            object sg = saveEnumerator.Current;
+            MainGameAktiv = true;
+            Mute = false;
+            MainMenuAktiv = false;
+            Smoke.active = false;
+            this.audio.PlayOneShot(KlickSound);
+            ShowLoadingScreen = true;
+            yield return new WaitForSeconds(1);
+            ((LevelSerializer.SaveEntry)(sg)).Load();
+            UnityScript.Lang.UnityRuntimeServices.Update(saveEnumerator, sg);
         }
         yield break;
     }

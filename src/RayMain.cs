@@ -87,44 +87,42 @@ public class RayMain : MonoBehaviour
     
     public virtual void  Update()
     {
-        {
-            if (engage)  {
-                // distSentry is refreshed only while engaging. Otherwise it keeps its last value.
-                distSentry = Vector3.Distance(transform.position, thisSentry.transform.position);
-            }
-            float distPlayer = Vector3.Distance(transform.position, PlayerRayLanding.position);
-            // When Stay is false the range widens to 6 once inside and drops to 5 once outside. A
-            // drone that came within 5 therefore keeps hovering at 5.5 instead of flickering
-            // between modes.
-            if (distPlayer <= maxDist)  {
-                DroneNearby = true;
-                if (!Stay)  {
-                    maxDist = 6;
-                    LookAtE = false;
-                }
-            } else  {
-                DroneNearby = false;
-                if (!Stay)  {
-                    maxDist = 5;
-                    LookAtE = true;
-                }
-            }
-            // Stay forces engage off every frame, so attacking requires Stay to be false.
-            if (Stay)  {
-                engage = false;
-            }
-            if (engage && Stay == false && distSentry <= 15)  {
-                if (MuzzleFlash1S.isPlaying == false)  {
-                    MuzzleFlash1S.Play();
-                }
-                if (MuzzleFlash2S.isPlaying == false)  {
-                    MuzzleFlash2S.Play();
-                }
+        if (engage)  {
+            // distSentry is refreshed only while engaging. Otherwise it keeps its last value.
+            distSentry = Vector3.Distance(transform.position, thisSentry.transform.position);
+        }
+        float distPlayer = Vector3.Distance(transform.position, PlayerRayLanding.position);
+        // When Stay is false the range widens to 6 once inside and drops to 5 once outside. A
+        // drone that came within 5 therefore keeps hovering at 5.5 instead of flickering
+        // between modes.
+        if (distPlayer <= maxDist)  {
+            DroneNearby = true;
+            if (!Stay)  {
+                maxDist = 6;
                 LookAtE = false;
-                MuzzleFlash1.Emit();
-                MuzzleFlash2.Emit();
-                gameObject.rigidbody.constraints = RigidbodyConstraints.None;
             }
+        } else  {
+            DroneNearby = false;
+            if (!Stay)  {
+                maxDist = 5;
+                LookAtE = true;
+            }
+        }
+        // Stay forces engage off every frame, so attacking requires Stay to be false.
+        if (Stay)  {
+            engage = false;
+        }
+        if (engage && Stay == false && distSentry <= 15)  {
+            if (MuzzleFlash1S.isPlaying == false)  {
+                MuzzleFlash1S.Play();
+            }
+            if (MuzzleFlash2S.isPlaying == false)  {
+                MuzzleFlash2S.Play();
+            }
+            LookAtE = false;
+            MuzzleFlash1.Emit();
+            MuzzleFlash2.Emit();
+            gameObject.rigidbody.constraints = RigidbodyConstraints.None;
         }
     }
     
@@ -208,18 +206,16 @@ public class RayMain : MonoBehaviour
     public virtual IEnumerator Blinklights()
     {
         while (I == 1){
-            {
-                yield return new WaitForSeconds(0.1f);
-                Blinklight1.enabled = !Blinklight1.enabled;
-                Blinklight2.enabled = !Blinklight2.enabled;
-                Blinklight3.enabled = !Blinklight3.enabled;
-                Blinklight4.enabled = !Blinklight4.enabled;
-                yield return new WaitForSeconds(1.2f);
-                Blinklight1.enabled = !Blinklight1.enabled;
-                Blinklight2.enabled = !Blinklight2.enabled;
-                Blinklight3.enabled = !Blinklight3.enabled;
-                Blinklight4.enabled = !Blinklight4.enabled;
-            }
+            yield return new WaitForSeconds(0.1f);
+            Blinklight1.enabled = !Blinklight1.enabled;
+            Blinklight2.enabled = !Blinklight2.enabled;
+            Blinklight3.enabled = !Blinklight3.enabled;
+            Blinklight4.enabled = !Blinklight4.enabled;
+            yield return new WaitForSeconds(1.2f);
+            Blinklight1.enabled = !Blinklight1.enabled;
+            Blinklight2.enabled = !Blinklight2.enabled;
+            Blinklight3.enabled = !Blinklight3.enabled;
+            Blinklight4.enabled = !Blinklight4.enabled;
         }
     }
     
