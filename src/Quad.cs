@@ -15,18 +15,18 @@ public class Quad : MonoBehaviour {
 	GameObject PlayerCam;
 	GameObject QuadCam;
 	GameObject ThePlayer;
-	GameObject fy;
+	GameObject QuadGO;
 	GameObject PutitThere;
 	GameObject PutOut;
 	GameObject Sphere;
 	GameObject Controlls;
-	GameObject FPSCAmera;
+	GameObject FPSCamera;
 	Quaternion StartRot;
 	Quaternion QuadStartRot;
 	public GUISkin ThisSkin;
 	
 	public virtual void Start() {
-		FPSCAmera = GameObject.Find("FPSCamera");
+		FPSCamera = GameObject.Find("FPSCamera");
 		
 		Controlls = GameObject.Find("ControllPads");
 		
@@ -35,7 +35,7 @@ public class Quad : MonoBehaviour {
 		PlayerCam = GameObject.Find ("FPSCamera");
 		QuadCam = GameObject.Find ("QuadCam");
 		ThePlayer = GameObject.Find ("ThePlayer");
-		fy = GameObject.Find ("Quad");
+		QuadGO = GameObject.Find ("Quad");
 		
 		// QuadCam must be found while still active, since GameObject.Find skips inactive objects;
 		// it is disabled only afterwards.
@@ -45,7 +45,7 @@ public class Quad : MonoBehaviour {
 		
 		// Captured once so SwapBack and FlipQuad can restore the initial orientations.
 		StartRot = ThePlayer.transform.rotation;
-		QuadStartRot = fy.transform.rotation;
+		QuadStartRot = QuadGO.transform.rotation;
 	}
 	
 	public virtual void Update() {
@@ -70,7 +70,7 @@ public class Quad : MonoBehaviour {
 			// The quad counts as in reach only within 7 units along this object's forward ray.
 			if ( !(hit.distance > 7) && hit.collider.gameObject.tag == "Quad" ) {
 				
-				if ( ((MainPlayer)FPSCAmera.gameObject.GetComponent(typeof(MainPlayer))).FuelCans >= 1) {
+				if ( ((MainPlayer)FPSCamera.gameObject.GetComponent(typeof(MainPlayer))).FuelCans >= 1) {
 					CanFuelQuad = true;
 				} else {
 					CanFuelQuad = false;
@@ -112,10 +112,10 @@ public class Quad : MonoBehaviour {
 				// One fuel can fills the quad and also removes one unit of carry weight.
 				QuadFuel = true;
 				
-				((MainPlayer)FPSCAmera.gameObject.GetComponent(typeof(MainPlayer))).FuelCans -= 1;
-				((MainPlayer)FPSCAmera.gameObject.GetComponent(typeof(MainPlayer))).CarryWeight -= 1;
+				((MainPlayer)FPSCamera.gameObject.GetComponent(typeof(MainPlayer))).FuelCans -= 1;
+				((MainPlayer)FPSCamera.gameObject.GetComponent(typeof(MainPlayer))).CarryWeight -= 1;
 				
-				((MainPlayer)FPSCAmera.gameObject.GetComponent(typeof(MainPlayer))).DrinkSound.Play();
+				((MainPlayer)FPSCamera.gameObject.GetComponent(typeof(MainPlayer))).DrinkSound.Play();
 			}
 		}
 		
@@ -155,7 +155,7 @@ public class Quad : MonoBehaviour {
 		
 		SetPlayer = true;
 		CanEnterVehicle = false;
-		ThePlayer.transform.parent = fy.transform;
+		ThePlayer.transform.parent = QuadGO.transform;
 		
 		PlayerCam.SetActive(false);
 		QuadCam.SetActive(true);
@@ -200,6 +200,6 @@ public class Quad : MonoBehaviour {
 	}
 	
 	public virtual void FlipQuad () {
-		fy.transform.rotation = QuadStartRot;
+		QuadGO.transform.rotation = QuadStartRot;
 	}
 }

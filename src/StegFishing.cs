@@ -2,9 +2,9 @@ using UnityEngine;
 
 [System.Serializable]
 public class StegFishing : MonoBehaviour {
-	private GameObject ThePlayer;
+	private GameObject FPSCamera;
 	public virtual void Start () {
-		ThePlayer = GameObject.Find("FPSCamera");
+		FPSCamera = GameObject.Find("FPSCamera");
 	}
 	
 	public virtual void Update () {
@@ -14,14 +14,14 @@ public class StegFishing : MonoBehaviour {
 	public virtual void OnTriggerEnter (Collider other) {
 		if ( other.gameObject.tag == "Player" ) {
 			
-			((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CanFish = true;
+			((MainPlayer)FPSCamera.GetComponent(typeof(MainPlayer))).CanFish = true;
 			
 		}
 	}
 	public virtual void OnTriggerExit (Collider other) {
 		if ( other.gameObject.tag == "Player" ) {
 			
-			((MainPlayer)ThePlayer.GetComponent(typeof(MainPlayer))).CanFish = false;
+			((MainPlayer)FPSCamera.GetComponent(typeof(MainPlayer))).CanFish = false;
 			
 		}
 	}
