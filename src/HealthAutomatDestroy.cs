@@ -48,8 +48,8 @@ public class HealthAutomatDestroy : MonoBehaviour
 		// Modules are given only when CarryWeight is at most 27; 27 + 3 = 30. Otherwise the weight
 		// error and sound play and the machine is still destroyed.
 		if  ( ((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).CarryWeight <= 27){
-			((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).ElectronicModules = ((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).ElectronicModules + 3;
-			((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).CarryWeight = ((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).CarryWeight + 3;
+			((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).ElectronicModules = ((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).ElectronicModules + ElectronicModules;
+			((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).CarryWeight = ((MainPlayer)(Player.GetComponent(typeof(MainPlayer)))).CarryWeight + ElectronicModules;
 		}
 		else
 		{
