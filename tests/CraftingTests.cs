@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18 to 20: the workbench, the campfire and the quad.</summary>
+/// <summary>The workbench, the campfire and the quad.</summary>
 public class CraftingTests : Scene
 {
     readonly MainPlayer player;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 21 to 25: axe hits (contacts with the Axt object) on trees, stones, wood piles and placed pieces.</summary>
+/// <summary>Axe hits (contacts with the Axt object) on trees, stones, wood piles and placed pieces.</summary>
 public class GatheringTests : Scene
 {
     readonly MainPlayer player;

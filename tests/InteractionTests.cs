@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 to 17: what the player does with the object ahead, through TakeObjects' buttons.</summary>
+/// <summary>What the player does with the object ahead, through TakeObjects' buttons.</summary>
 public class InteractionTests : Scene
 {
     readonly MainPlayer player;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 38: MainPlayer's timed messages and its weapons.</summary>
+/// <summary>MainPlayer's timed messages and its weapons.</summary>
 public class MainPlayerTests : Scene
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: the main menu, clicked where MainMenu draws its buttons.</summary>
+/// <summary>The main menu, clicked where MainMenu draws its buttons.</summary>
 public class MenuTests : Scene
 {
     readonly MainMenu menu;

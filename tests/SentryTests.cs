@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 30 to 34: sentries (range triggers on the root, turret and shooter, a sensor) and the drone.</summary>
+/// <summary>Sentries (range triggers on the root, turret and shooter, a sensor) and the drone.</summary>
 public class SentryTests : Scene
 {
     static readonly Color Normal = new Color(0, 1, 0), Detect = new Color(1, 1, 0), Warn = new Color(1, 0, 0);

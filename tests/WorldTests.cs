@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 26 to 29 and 35 to 37: the world around the player, the weapons' clips and small parts.</summary>
+/// <summary>The world around the player, the weapons' clips and small parts.</summary>
 public class WorldTests : Scene
 {
     readonly MainPlayer player;
