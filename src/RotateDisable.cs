@@ -12,8 +12,7 @@ public class RotateDisable : MonoBehaviour {
 		
 	}
 	public virtual IEnumerator DisableRot () {
-		int I=1;
-		while (I == 1) {
+		while (true) {
 			// Clears the sensor's Incoming flag on RotateCube every five seconds, no matter what
 			// state it is in.
 			yield return new WaitForSeconds(5);
